@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RemoveWhenAnimationEnd : StateMachineBehaviour
+{
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        Destroy(animator.transform.parent.gameObject);
+    }
+}

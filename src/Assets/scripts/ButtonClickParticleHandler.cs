@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ButtonClickParticleHandler : MonoBehaviour {	
+	void Start () {
+		Destroy(gameObject, GetComponent<ParticleSystem>().duration);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MainScreen : MonoBehaviour {
+	void Start () {
+		
+	}
+	
+	void Update () {
+	
+	}
+}

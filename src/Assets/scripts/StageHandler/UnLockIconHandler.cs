@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+public class UnLockIconHandler : MonoBehaviour {
+
+	void Start ()
+    {
+		
+	}
+	
+	void Update ()
+    {
+		
+	}
+}
