@@ -65,6 +65,7 @@ public class SocialHandler : MonoBehaviour {
         string leaderBoardID = "YOUR_LEADERBOARD_ID_RANK";
 
         GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(System.Convert.ToInt64(score * 1000), leaderBoardID, ReportComplete);
+        GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(System.Convert.ToInt64(score * 1000), "LEADERBOARD_STAGE_" + (stageNum + 1) + "_ID", ReportComplete);
     }
 
     public static string GetUserID()

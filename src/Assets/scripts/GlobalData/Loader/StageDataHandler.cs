@@ -22,7 +22,7 @@ public class StageDataHandler : MonoBehaviour
     public static void SetCurrentStageIndex(int index)
     {
         stageIndex = index;
-        GDEDataManager.DataDictionary.TryGetCustom("stage" + index + "data", out stageData);
+        GDEDataManager.DataDictionary.TryGetCustom("stage" + index + "Data", out stageData);
 
         bestProgress = stageData.bestProgress;
         bestRecord = stageData.bestRecord;
@@ -35,7 +35,7 @@ public class StageDataHandler : MonoBehaviour
     {
         for (int index = 0; index < 4; index++)
         {
-            GDEDataManager.DataDictionary.TryGetCustom("stage" + index + "data", out stageData);
+            GDEDataManager.DataDictionary.TryGetCustom("stage" + index + "Data", out stageData);
 
             stageData.bestRecord = targetRecord;
             stageData.bestProgress = targetProgress;
@@ -46,7 +46,7 @@ public class StageDataHandler : MonoBehaviour
     {
         for (int index = 0; index < 4; index++)
         {
-            GDEDataManager.DataDictionary.TryGetCustom("stage" + index + "data", out stageData);
+            GDEDataManager.DataDictionary.TryGetCustom("stage" + index + "Data", out stageData);
 
             stageData.ResetAll();
 
