@@ -40,6 +40,7 @@ public class StageDataHandler : MonoBehaviour
             stageData.bestRecord = targetRecord;
             stageData.bestProgress = targetProgress;
         }
+        SetCurrentStageIndex(stageIndex);
     }
 
     public static void ResetData()
