@@ -110,6 +110,7 @@ namespace UnityEngine
 				foreach (Component c in go.components.ToArray())
 					if (c is MonoBehaviour mb && !mb.destroyed && go.activeInHierarchy) AwakeAndEnable(mb);
 			}
+			RunDestroys(); // what the new scene's Awake destroyed goes before any Start, as at the end of the load frame
 		}
 
 		internal static AsyncOperation LoadSceneAsync(string name)
