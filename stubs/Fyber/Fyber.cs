@@ -1,5 +1,5 @@
 // Stand-in for the Fyber ads SDK (FyberPlugin, an outside ad service): a request makes a rewarded video available,
-// starting it plays it to the end. Like the service, it answers on a later frame (see FyberCallbacks). No network.
+// starting it plays it to the end. Like the service, it answers on a later frame (EngineHost.Post). No network.
 using System;
 
 namespace FyberPlugin
@@ -65,7 +65,7 @@ namespace FyberPlugin
         public void Start()
         {
             FyberLogger.Log(AdFormat + " playing");
-            FyberCallbacks.Post(() =>
+            UnityEngine.EngineHost.Post(() =>
             {
                 FyberLogger.Log(AdFormat + " watched to the end");
                 FyberCallback.RaiseAdFinished(new AdResult(AdStatus.OK, "CLOSE_FINISHED", AdFormat));
@@ -101,7 +101,7 @@ namespace FyberPlugin
 
         public void Request()
         {
-            FyberCallbacks.Post(() =>
+            UnityEngine.EngineHost.Post(() =>
             {
                 FyberLogger.Log("REWARDED_VIDEO available");
                 FyberCallback.RaiseAdAvailable(new Ad(AdFormat.REWARDED_VIDEO));

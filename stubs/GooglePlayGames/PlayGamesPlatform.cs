@@ -54,7 +54,7 @@ namespace GooglePlayGames
         // The sign-in answers on a later frame, as the service does.
         public void Authenticate(Action<bool> callback)
         {
-            PlayGamesCallbacks.Post(() =>
+            EngineHost.Post(() =>
             {
                 user.authenticated = true;
                 callback(true);

@@ -26,6 +26,7 @@ namespace UnityEngine
 		static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
 		static readonly List<KeyValuePair<string, AsyncOperation>> loads = new List<KeyValuePair<string, AsyncOperation>>();
+		static readonly List<Action> posted = new List<Action>();
 		static HashSet<long> overlaps = new HashSet<long>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		const double Epsilon = 1e-5;
@@ -49,6 +50,9 @@ namespace UnityEngine
 				return prefabHolder.transform;
 			}
 		}
+
+		// An outside service's answer: runs on the next frame, also while Time.timeScale is 0.
+		internal static void Post(Action action) { posted.Add(action); }
 
 		public static void PressKey(KeyCode key) { Input.pendingKeys.Add(key); }
 
@@ -85,7 +89,7 @@ namespace UnityEngine
 				foreach (Component c in go.components) c.destroyed = true;
 			}
 			objects.Clear(); scripts.Clear(); animators.Clear(); coroutines.Clear(); invokes.Clear();
-			destroys.Clear(); loads.Clear(); overlaps.Clear();
+			destroys.Clear(); loads.Clear(); overlaps.Clear(); posted.Clear();
 			building = false; fixedAccumulator = 0; prefabHolder = null;
 			Time.ResetAll();
 			Input.ResetAll();
@@ -160,6 +164,11 @@ namespace UnityEngine
 				finally { Time.inFixedStep = false; }
 			}
 			Phase("Update");
+			foreach (Action action in posted.ToArray())
+			{
+				posted.Remove(action);
+				try { action(); } catch (Exception e) { LogException(e); }
+			}
 			RunInvokes();
 			RunCoroutines(false);
 			foreach (Animator a in animators.ToArray())
