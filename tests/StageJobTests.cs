@@ -2,6 +2,7 @@
 // BulletHandler.OnTriggerEnter2D, level walls unlocking the next stage, pause.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -88,6 +89,19 @@ public class StageJobTests
         Assert.Equal(500 + earned + 2 * GlobalData.goldUI.goldNum, GlobalData.totalGold);
         Run("click StageUIHandler.BackToMenu", "wait 4");
         Assert.Equal("menu", EngineHost.currentScene);
+    }
+
+    [Fact]
+    public void Job17_ARunReachesSwayAsStageStartEndAndRewardEvents()
+    {
+        int before = Sway.events.Count;
+        StartStage(0);
+        Throw();
+        Run("wait 30", "wait 3", "click EarnGoldPanelHandler.OnNoADClick", "wait 2");
+        string[] tracked = Sway.events.Skip(before).Select(e => e.kind + " " + e.name).ToArray();
+        Assert.Contains("event stage_beg", tracked);
+        Assert.Contains("timed end stage_end", tracked);
+        Assert.Contains("event stage_reward", tracked);
     }
 
     [Fact]
