@@ -168,7 +168,7 @@ public static class PlayerApp
             if (!go.activeInHierarchy) continue;
             Component c = go.GetComponent(type);
             if (c == null || (c is Behaviour b && !b.enabled)) continue;
-            if (which == null || (index >= 0 ? n++ == index : go.name == which || SceneKit.PathOf(go) == which)) return c;
+            if (which == null || (index >= 0 ? n++ == index : go.name == which || EngineHost.PathOf(go) == which)) return c;
         }
         return null;
     }
@@ -189,7 +189,7 @@ public static class PlayerApp
         {
             if (!go.activeInHierarchy) continue;
             Text t = go.GetComponent<Text>();
-            if (t != null && t.enabled && t.color.a > 0.01f && !string.IsNullOrWhiteSpace(t.text) && SceneKit.OnScreen(go)) Console.WriteLine(SceneKit.PathOf(go) + ": " + t.text);
+            if (t != null && t.enabled && t.color.a > 0.01f && !string.IsNullOrWhiteSpace(t.text) && SceneKit.OnScreen(go)) Console.WriteLine(EngineHost.PathOf(go) + ": " + t.text);
         }
     }
 

@@ -163,7 +163,7 @@ public class MenuJobTests : IDisposable
     public void Job11_ScorePanel_ListsTheReportedScores()
     {
         Intro();
-        GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(12500, "LEADERBOARD_STAGE_1_ID", null);
+        SocialHandler.ReportGameCenter(0, 12.5f);                               // a stage 0 record, as GameHandler.SetResult reports it
         SelectStage0();
         Do("click UIPanelHandler.GotoScorePanel", "wait 1");
         Assert.Contains("00:12.50", Do("show"));
