@@ -18,10 +18,12 @@ public class MenuJobTests : IDisposable
 
     // A new start of the player on the same saved prefs: the data loaders' "done once" flags are cleared as in a new
     // process, so they read the saved data again and sign in again (the ad service stays set up: it is process-wide here).
-    void Restart()
+    void Restart() { NewStart(prefs); }
+
+    internal static void NewStart(string prefsFile)
     {
         EngineHost.Reset();
-        EngineHost.prefsFile = prefs;
+        EngineHost.prefsFile = prefsFile;
         foreach (Type t in new[] { typeof(GlobalDataHandler), typeof(StageDataHandler), typeof(UpgradeDataHandler), typeof(SocialHandler) })
             t.GetField("isInit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         PlayerApp.Start();

@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,11 +12,7 @@ public class StageJobTests
     // A returning player (tutorials seen) with `gold`, in scene "stage"+stage after the menu's own taps.
     static void StartStage(int stage, int gold = 0, int progress = 0)
     {
-        EngineHost.Reset();
-        EngineHost.prefsFile = Path.Combine(Path.GetTempPath(), "stage-job-" + Guid.NewGuid().ToString("N") + ".prefs");
-        foreach (Type t in new[] { typeof(GlobalDataHandler), typeof(StageDataHandler), typeof(UpgradeDataHandler), typeof(SocialHandler) })
-            t.GetField("isInit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-        PlayerApp.Start();
+        MenuJobTests.NewStart(Path.Combine(Path.GetTempPath(), "stage-job-" + Guid.NewGuid().ToString("N") + ".prefs"));
         for (int i = 0; i < 16; i++) GlobalDataHandler.SetPlayedTutorial(i);
         GlobalDataHandler.SetTotalGold(gold);
         GlobalDataHandler.SetProgressStage(progress);
