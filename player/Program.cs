@@ -162,7 +162,7 @@ public static class PlayerApp
     static Component FindActive(Type type, string which)
     {
         int index = -1, n = 0;
-        if (which != null) int.TryParse(which, out index);
+        if (which != null && !int.TryParse(which, out index)) index = -1;
         foreach (GameObject go in Hierarchy())
         {
             if (!go.activeInHierarchy) continue;

@@ -7,6 +7,9 @@ using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
+[CollectionDefinition("Engine", DisableParallelization = true)]
+public class EngineCollection { }
+
 [Collection("Engine")]
 public class MenuJobTests : IDisposable
 {
