@@ -10,10 +10,10 @@ using Xunit;
 public class StageJobTests
 {
     // A returning player (tutorials seen) with `gold`, in scene "stage"+stage after the menu's own taps.
-    static void StartStage(int stage, int gold = 0, int progress = 0)
+    static void StartStage(int stage, int gold = 0, int progress = 0, int unplayedTutorial = -1)
     {
         MenuJobTests.NewStart(Path.Combine(Path.GetTempPath(), "stage-job-" + Guid.NewGuid().ToString("N") + ".prefs"));
-        for (int i = 0; i < 16; i++) GlobalDataHandler.SetPlayedTutorial(i);
+        for (int i = 0; i < 16; i++) if (i != unplayedTutorial) GlobalDataHandler.SetPlayedTutorial(i);
         GlobalDataHandler.SetTotalGold(gold);
         GlobalDataHandler.SetProgressStage(progress);
         Run("wait 3", "click IntroHandler.EndIntro", "wait 2", "click MenuHandler.OnButtonClick " + stage, "wait 1",
@@ -118,6 +118,21 @@ public class StageJobTests
         Run("wait 0.1");
         Assert.True(porter.GetComponent<SupplyHandler>().isHit);
         Assert.NotNull(bullet.GetComponentInChildren<FireEffectHandler>());
+    }
+
+    [Fact]
+    public void Job14_AFirePotionShowsTutorial13InThePhonesLanguage()
+    {
+        Application.systemLanguage = SystemLanguage.Russian;
+        try
+        {
+            StartStage(0, unplayedTutorial: 13);
+            Throw();
+            GlobalData.bullet._ySpeed = -0.1f;
+            Place("Supply_fire", GlobalData.bullet.transform.position);
+            Assert.Contains("Зелье огня поджигает булыжник.", Run("wait 2", "show"));
+        }
+        finally { Application.systemLanguage = SystemLanguage.English; }
     }
 
     static GameObject Place(string enemy, Vector3 at)

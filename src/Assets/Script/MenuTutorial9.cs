@@ -42,17 +42,17 @@ public class MenuTutorial9 : TutorialHandler {
 			tutorialTexts [1].text = "石块会渐渐地失速";
 			tutorialTexts [2].text = "持续击点即可剪断他的绳子";
 		} else if (GlobalData.phoneLanguage == SystemLanguage.Russian) {
-			tutorialTexts [0].text = "끌개병은 갈고리 손으로 돌을 잡습니다.";
-			tutorialTexts [1].text = "가만히 놔두면 갈고리에 끌려가 속도를 잃습니다";
-			tutorialTexts [2].text = "화면을 반복적으로 터치해 줄을 끊으면\n돌이 튕겨져 나가 속도가 증가합니다.";
-		} else if (GlobalData.phoneLanguage == SystemLanguage.Indonesian) {
 			tutorialTexts [0].text = "Кранкер поймает твой булыжник крючком.";
 			tutorialTexts [1].text = "Если ничего не делать, то булыжник будет притянут к земле и потеряет скорость.";
 			tutorialTexts [2].text = "Быстро тыкай по экрану, чтобы булыжник оторвался и отскочил с большей скоростью!";
-		} else {
+		} else if (GlobalData.phoneLanguage == SystemLanguage.Indonesian) {
 			tutorialTexts [0].text = "Cranker akan menangkap batu dengan pengait.";
 			tutorialTexts [1].text = "Jika didiamkan, batu akan ditahan oleh pengait dan hilang kecepatan.";
 			tutorialTexts [2].text = "Tap layar berulang untuk putuskan tali agar batu memantul dan menambah kecepatan!";
+		} else {
+			tutorialTexts [0].text = "The Cranker grabs your stone with its hook.";
+			tutorialTexts [1].text = "If you do nothing, the hook drags the stone and it loses speed.";
+			tutorialTexts [2].text = "Tap the screen again and again to cut the rope,\nso the stone bounces away faster!";
 		}
 	}
 

@@ -43,11 +43,6 @@ public class MenuTutorial13 : TutorialHandler {
             tutorialTexts[1].text = "这样石块能发挥更强的攻击\n收拾他们吧!";
         }
         else if (GlobalData.phoneLanguage == SystemLanguage.Russian)
-        { 
-            tutorialTexts[0].text = "물약 – 화염을 얻으면 잠시 동안 돌이 불길에 휩싸입니다. ";
-            tutorialTexts[1].text = "이 상태에선 충돌의 위력이 대폭 상승합니다.\n적들을 싹쓸이 하세요!";
-        }
-        else if (GlobalData.phoneLanguage == SystemLanguage.Indonesian)
         {
             tutorialTexts[0].text = "Зелье огня поджигает булыжник.";
             tutorialTexts[1].text = "В таком состоянии атака становится мощнее.\nЗадай врагам жару!";
