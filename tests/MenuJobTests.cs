@@ -74,6 +74,9 @@ public class MenuJobTests : IDisposable
         Assert.True(GlobalData.menu.stageContainer.transform.position.x < -15);
         Assert.True(GlobalData.menu.currentSelectLevelNum >= 1);
         Assert.Contains("Level " + (GlobalData.menu.currentSelectLevelNum + 1), Do("show"));
+        StageDataHandler.SetBestProgressAndRecord(10f, 0.25f);
+        Do("click MenuHandler.OnButtonClick 0", "wait 2");
+        Assert.Contains("Canvas/ProgressBar0/Percent: 25%", Do("show"));
     }
 
     [Fact]

@@ -72,7 +72,8 @@ public class StageJobTests
         Assert.Equal(record, PlayerPrefs.GetFloat("stage0Data_bestRecord"));
         int earned = GlobalData.goldUI.goldNum;
         Assert.True(earned >= 2);
-        Run("wait 3", "click EarnGoldPanelHandler.OnNoADClick", "wait 2");
+        Assert.Contains("Canvas/ProgressBar0/Percent: " + Mathf.Round(100 * GlobalData.progressUI.currentProgressNum * 100) / 100 + "%", Run("wait 3", "show"));
+        Run("click EarnGoldPanelHandler.OnNoADClick", "wait 2");
         Assert.Equal(500 + earned, GlobalData.totalGold);
         Assert.Equal(500 + earned, PlayerPrefs.GetInt("GlobalData_totalGold"));
 

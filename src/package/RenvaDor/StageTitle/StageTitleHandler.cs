@@ -149,9 +149,11 @@ public class StageTitleHandler : MonoBehaviour {
 
 		if(isInMenu){
 			progressBar.progressNum = StageDataHandler.bestProgress;
+			progressBar.ShowProgressBar(tweenTime);
 		}
 		else{
 			progressBar.progressNum = GlobalData.progressUI.currentProgressNum;
+			progressBar.ShowProgressBarInGame();
 		}
 		uiPanel.gameObject.SetActive(true);
 		uiPanel.SetDefaultPosition();
