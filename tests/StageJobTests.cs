@@ -79,12 +79,17 @@ public class StageJobTests
 
         Run("click StageUIHandler.Restart", "wait 4");
         Assert.Equal("stage0", EngineHost.currentScene);
+        Assert.DoesNotContain("Result/Text", Run("show"));
         Throw();
+        Run("key Escape", "wait 0.5");
+        Assert.True(GlobalData.isPause);
+        Run("click PausePanelHandler.OnPause");
         GlobalData.goldUI.SetCoin(GlobalData.bullet.transform.position, 2);
         Run("wait 30", "wait 3", "click EarnGoldPanelHandler.OnADClick", "wait 3");
         Assert.Equal(500 + earned + 2 * GlobalData.goldUI.goldNum, GlobalData.totalGold);
-        Run("click StageUIHandler.BackToMenu", "wait 4");
+        Run("click StageUIHandler.BackToMenu", "wait 4", "click MenuHandler.OnButtonClick 0", "wait 1");
         Assert.Equal("menu", EngineHost.currentScene);
+        Assert.Equal(MenuStatus.SELECT, GlobalData.currentMenuStatus);
     }
 
     [Fact]

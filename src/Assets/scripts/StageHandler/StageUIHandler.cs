@@ -49,12 +49,12 @@ public class StageUIHandler : MonoBehaviour
     //다시 시작 기능
     public void Restart()
     {
-        GlobalData.loadingScreen.LoadScene("stage" + GlobalData.currentStage);
+        GlobalData.menu.OnStartButton();
     }
 
     //메뉴로 나가기 기능
     public void BackToMenu()
     {
-        GlobalData.loadingScreen.LoadScene("menu");
+        GlobalData.menu.OnBackButton();
     }
 }
