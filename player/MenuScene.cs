@@ -36,7 +36,7 @@ public static class MenuScene
         Label("Canvas/StageClear/clearTxt", "clear!");
         GameOutPopup();
         StoreMenu("Canvas/Store");
-        Settings();
+        Settings("Canvas/SettingPanel");
         Add<SocialIconHandler>("Canvas/SocialIcon");
         StarPanel();
         Achievements();
@@ -286,9 +286,9 @@ public static class MenuScene
         Label(path + "/Title", "store");
     }
 
-    static void Settings()
+    // The settings popup with its sound and graphic switches (also behind the pause panel's Setting button in a stage).
+    public static SettingPanelHandler Settings(string s)
     {
-        string s = "Canvas/SettingPanel";
         SettingPanelHandler panel = Add<SettingPanelHandler>(s);
         panel.rect = (RectTransform)panel.transform;
         panel.deemdBG = Add<Image>(s + "/Deemd");
@@ -301,6 +301,7 @@ public static class MenuScene
         GraphicControlHandler graphic = Add<GraphicControlHandler>(s + "/Popup/Graphic");
         Label(s + "/Popup/Graphic/Label", "graphic");
         graphic.lowHighText = Label(s + "/Popup/Graphic/LowHigh", "");
+        return panel;
     }
 
     static void StarPanel()

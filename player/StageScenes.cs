@@ -216,7 +216,7 @@ public static class StageScenes
         pause.pauseIcon = UI<Image>("Canvas/PausePanel/PauseIcon");
         pause.playIcon = UI<Image>("Canvas/PausePanel/PlayIcon");
         pause.homeBtn = Rect("Canvas/PausePanel/Home").gameObject;
-        pause.settingBtn = Rect("Canvas/PausePanel/Setting").gameObject;
+        pause.settingBtn = MenuScene.Settings("Canvas/PausePanel/Setting").gameObject;
     }
 
     static RectTransform Rect(string path) { return SceneKit.Add<RectTransform>(path); }

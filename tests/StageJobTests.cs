@@ -127,6 +127,22 @@ public class StageJobTests
     }
 
     [Fact]
+    public void Job13_PausedInAStageTheSettingsSwitchTheStageEffectsAndSound()
+    {
+        StartStage(0);
+        Throw();
+        GameObject glow = ((Stage0Handler)GlobalData.stage).graphics[0];
+        Run("click PausePanelHandler.OnPause", "click SettingPanelHandler.Show", "wait 1", "click GraphicControlHandler.OnClick", "click SoundControlHandler.OnClick");
+        Assert.False(glow.activeSelf);
+        Assert.False(GlobalDataHandler.GetGraphicEnable());
+        Assert.Equal(0f, AudioListener.volume);
+        Assert.Contains("LowHigh: low", Run("wait 1", "show"));
+        Run("click GraphicControlHandler.OnClick", "click SoundControlHandler.OnClick");
+        Assert.True(glow.activeSelf);
+        Assert.Equal(1f, AudioListener.volume);
+    }
+
+    [Fact]
     public void Job14_AFirePotionShowsTutorial13InThePhonesLanguage()
     {
         Application.systemLanguage = SystemLanguage.Russian;
