@@ -262,8 +262,8 @@ public static class MenuScene
         Label("Canvas/GameOutPopup/BG/Cancel", "cancel");
     }
 
-    // The store's card strip (also used by scene "store").
-    public static void StoreMenu(string path)
+    // The store's card strip.
+    static void StoreMenu(string path)
     {
         StoreMenuHandler store = Add<StoreMenuHandler>(path);
         ((RectTransform)store.transform).sizeDelta = new Vector2(800, 450);
@@ -388,8 +388,8 @@ public static class MenuScene
         Add<BlurOptimized>("Main Camera");
     }
 
-    // The stage map in the world: a container of four stages of four levels each, and their backgrounds.
-    static void StageMap()
+    // The stage map in the world: a container of four stages of four levels each, and their backgrounds (also in scene "store").
+    public static void StageMap()
     {
         StageMenuContainerHandler container = Add<StageMenuContainerHandler>("StageMap/Container");
         container.stageBG = Add<StageMenuBGHandler>("StageMap/BG");

@@ -1,5 +1,5 @@
 // Scene "store", which MainHandler.StartGame loads through the loading screen: a camera, the MainScreen
-// object and a canvas with the store's card strip. The menu UI (kept across loads) stays above it.
+// object, a canvas with its title and the stage map that the kept menu (its UI stays above) reads and drags.
 using UnityEngine;
 using static SceneKit;
 
@@ -11,6 +11,6 @@ public static class StoreScene
         Add<MainScreen>("MainScreen");
         Canvas("StoreCanvas");
         Label("StoreCanvas/Title", "store");
-        MenuScene.StoreMenu("StoreCanvas/Store");
+        MenuScene.StageMap();
     }
 }

@@ -234,17 +234,22 @@ public class MenuJobTests : IDisposable
     }
 
     [Fact]
-    public void Job16_Store_OpensUpgradesClosesAndLoadsTheStoreScene()
+    public void Job16_Store_LoadsTheStoreSceneWithTheStageMapOpensUpgradesAndCloses()
     {
         Intro();
+        Do("click MainHandler.StartGame", "wait 4");
+        Assert.Equal("store", EngineHost.currentScene);
+        Assert.NotNull(Find<MainScreen>());
+        Do("mouse 500 0", "click MenuHandler.OnDragStart", "mouse 300 0", "mouse 100 0", "wait 0.2", "click MenuHandler.OnDragEnd", "wait 2");
+        Assert.True(GlobalData.menu.currentSelectLevelNum >= 1);
+        Assert.Contains("Level " + (GlobalData.menu.currentSelectLevelNum + 1), Do("show"));
+        SelectStage0();
         Do("click MenuHandler.OnStoreButton", "wait 1", "click ItemHandler.OnClickUpgrade", "click ItemHandler.OnClickItemInfo");
         Assert.Equal(MenuStatus.STORE, GlobalData.currentMenuStatus);
         Assert.Equal(1, Find<ItemHandler>().level);
         Do("click MenuHandler.OnStoreButton", "wait 1");
         Assert.Null(Find<StoreMenuHandler>());
-        Do("click MainHandler.StartGame", "wait 4");
-        Assert.Equal("store", EngineHost.currentScene);
-        Assert.NotNull(Find<MainScreen>());
-        Assert.NotNull(GlobalData.menu);
+        Do("click MenuHandler.OnStartButton", "wait 5");
+        Assert.Equal("stage0", EngineHost.currentScene);
     }
 }
