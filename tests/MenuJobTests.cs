@@ -43,6 +43,14 @@ public class MenuJobTests : IDisposable
 
     static void Intro() { Do("wait 2", "click IntroHandler.EndIntro", "wait 2"); }
 
+    // A drag to the left across the stage map ends on a later level, whose name the stage title shows.
+    static void DragToALaterLevel()
+    {
+        Do("mouse 500 0", "click MenuHandler.OnDragStart", "mouse 300 0", "mouse 100 0", "wait 0.2", "click MenuHandler.OnDragEnd", "wait 2");
+        Assert.True(GlobalData.menu.currentSelectLevelNum >= 1);
+        Assert.Contains("Level " + (GlobalData.menu.currentSelectLevelNum + 1), Do("show"));
+    }
+
     static void SelectStage0() { Do("click MenuHandler.OnButtonClick 0", "wait 1"); }
 
     static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
@@ -70,10 +78,8 @@ public class MenuJobTests : IDisposable
         StageTitlePanelHandler titles = GlobalData.menu.stageTitlePanel;
         Assert.True(titles.titles[0].playButton.gameObject.activeSelf);      // in progress
         Assert.True(titles.titles[1].lockIcon.enabled);                      // locked
-        Do("mouse 500 0", "click MenuHandler.OnDragStart", "mouse 300 0", "mouse 100 0", "wait 0.2", "click MenuHandler.OnDragEnd", "wait 2");
+        DragToALaterLevel();
         Assert.True(GlobalData.menu.stageContainer.transform.position.x < -15);
-        Assert.True(GlobalData.menu.currentSelectLevelNum >= 1);
-        Assert.Contains("Level " + (GlobalData.menu.currentSelectLevelNum + 1), Do("show"));
         StageDataHandler.SetBestProgressAndRecord(10f, 0.25f);
         Do("click MenuHandler.OnButtonClick 0", "wait 2");
         Assert.Contains("Canvas/ProgressBar0/Percent: 25%", Do("show"));
@@ -240,9 +246,7 @@ public class MenuJobTests : IDisposable
         Do("click MainHandler.StartGame", "wait 4");
         Assert.Equal("store", EngineHost.currentScene);
         Assert.NotNull(Find<MainScreen>());
-        Do("mouse 500 0", "click MenuHandler.OnDragStart", "mouse 300 0", "mouse 100 0", "wait 0.2", "click MenuHandler.OnDragEnd", "wait 2");
-        Assert.True(GlobalData.menu.currentSelectLevelNum >= 1);
-        Assert.Contains("Level " + (GlobalData.menu.currentSelectLevelNum + 1), Do("show"));
+        DragToALaterLevel();
         SelectStage0();
         Do("click MenuHandler.OnStoreButton", "wait 1", "click ItemHandler.OnClickUpgrade", "click ItemHandler.OnClickItemInfo");
         Assert.Equal(MenuStatus.STORE, GlobalData.currentMenuStatus);
