@@ -70,6 +70,7 @@ public class StageJobTests
         Assert.True(record > 0);
         Assert.Equal(record, StageDataHandler.stageData.bestRecord);
         Assert.Equal(record, PlayerPrefs.GetFloat("stage0Data_bestRecord"));
+        Assert.Equal(0, PlayerPrefs.GetFloat("stage1Data_bestRecord"));
         int earned = GlobalData.goldUI.goldNum;
         Assert.True(earned >= 2);
         Assert.Contains("Canvas/ProgressBar0/Percent: " + Mathf.Round(100 * GlobalData.progressUI.currentProgressNum * 100) / 100 + "%", Run("wait 3", "show"));

@@ -33,13 +33,10 @@ public class StageDataHandler : MonoBehaviour
 
     public static void SetBestProgressAndRecord(float targetRecord, float targetProgress)
     {
-        for (int index = 0; index < 4; index++)
-        {
-            GDEDataManager.DataDictionary.TryGetCustom("stage" + index + "Data", out stageData);
+        GDEDataManager.DataDictionary.TryGetCustom("stage" + stageIndex + "Data", out stageData);
 
-            stageData.bestRecord = targetRecord;
-            stageData.bestProgress = targetProgress;
-        }
+        stageData.bestRecord = targetRecord;
+        stageData.bestProgress = targetProgress;
         SetCurrentStageIndex(stageIndex);
     }
 
