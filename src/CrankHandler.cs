@@ -157,6 +157,7 @@ public class CrankHandler : CharactorHandler
 
 	public void Fail(){
 		DG.Tweening.DOTween.Kill (this.name);
+		StopCoroutine (endEffectRoutine);
 		isActiveEvent = false;
 		GlobalData.bullet.bulletSound.CrankStop ();
 		GlobalData.bullet.currentStatus = BulletStatus.NORMAL;

@@ -20,12 +20,14 @@ public class MenuJobTests : IDisposable
     public void Dispose() { File.Delete(prefs); }
 
     // A new start of the player on the same saved prefs: the data loaders' "done once" flags are cleared as in a new
-    // process, so they read the saved data again and sign in again (the ad service stays set up: it is process-wide here).
+    // process, so they read the saved data again and sign in again (the ad service stays set up: it is process-wide here);
+    // a run left paused by a test is not paused in the new process.
     void Restart() { NewStart(prefs); }
 
     internal static void NewStart(string prefsFile)
     {
         EngineHost.Reset();
+        GlobalData.isPause = false;
         EngineHost.prefsFile = prefsFile;
         foreach (Type t in new[] { typeof(GlobalDataHandler), typeof(StageDataHandler), typeof(UpgradeDataHandler), typeof(SocialHandler) })
             t.GetField("isInit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
@@ -95,6 +97,8 @@ public class MenuJobTests : IDisposable
         Assert.Equal(MenuStatus.SELECT, GlobalData.currentMenuStatus);
         Do("click MenuHandler.OnBackButton", "wait 1");
         Assert.Equal(MenuStatus.DEFAULT, GlobalData.currentMenuStatus);
+        Do("click MenuHandler.OnButtonClick 0", "wait 0.2", "click MenuHandler.OnBackButton", "wait 1");
+        Assert.True(GlobalData.menu.menuBGM0.menuBgm.volume > 0);               // back at once: the menu music is heard again
         Do("click MenuHandler.OnButtonClick 0", "wait 1", "click MenuHandler.OnStartButton", "wait 5");
         Assert.Equal("stage0", EngineHost.currentScene);
         Assert.Equal(MenuStatus.IN_GAME, GlobalData.currentMenuStatus);
@@ -119,9 +123,11 @@ public class MenuJobTests : IDisposable
         Do("click UpgradeItemsHandler.UpgradeItem", "click UpgradeItemsHandler.UpgradeItem");
         Assert.Equal(200, GlobalData.totalGold);                                 // 100 + 200 spent, 400 refused
         Assert.Equal(2, items.currentSelectItem.level);
+        Do("click MenuHandler.ResetGameData", "click UpgradeItemsHandler.UpgradeItem", "wait 1", "click StarPanelHandelr.OnCancel", "wait 1");
+        Assert.Equal(MenuStatus.SELECT, GlobalData.currentMenuStatus);           // asked again after the reset, the popup takes taps
         Restart();
-        Assert.Equal(2, UpgradeDataHandler.GetUpgradeItemData(0).level);
-        Assert.Equal(200, GlobalData.totalGold);
+        Assert.Equal(3, UpgradeDataHandler.GetUpgradeItemData(0).level);
+        Assert.Equal(100, GlobalData.totalGold);                                 // 500 after the reset, 400 spent
     }
 
     [Fact]
@@ -181,6 +187,8 @@ public class MenuJobTests : IDisposable
         SelectStage0();
         Do("click UIPanelHandler.GotoScorePanel", "wait 1");
         Assert.Contains("00:12.50", Do("show"));
+        Do("click MenuHandler.OnBackButton", "wait 1", "click MenuHandler.OnButtonClick 3", "wait 1", "click UIPanelHandler.GotoScorePanel", "wait 1");
+        Assert.DoesNotContain("00:12.50", Do("show"));                           // stage 4 has no scores: stage 1's rows are gone
         Assert.Contains("leaderboard", Do("click SocialIconHandler.ShowLeaderboard"));
     }
 
@@ -210,6 +218,7 @@ public class MenuJobTests : IDisposable
         Assert.Equal(0f, AudioListener.volume);
         GlobalDataHandler.SetTotalGold(7);
         Do("click MenuHandler.ResetGameData");
+        Assert.Equal(500, GlobalData.totalGold);
         Restart();
         Assert.Equal(500, GlobalData.totalGold);
         Assert.True(GlobalDataHandler.GetSoundEnable());

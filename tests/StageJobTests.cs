@@ -88,6 +88,14 @@ public class StageJobTests
         GlobalData.goldUI.SetCoin(GlobalData.bullet.transform.position, 2);
         Run("wait 30", "wait 3", "click EarnGoldPanelHandler.OnADClick", "wait 3");
         Assert.Equal(500 + earned + 2 * GlobalData.goldUI.goldNum, GlobalData.totalGold);
+        int gold = GlobalData.totalGold;
+        Run("click StageUIHandler.Restart", "wait 4");
+        Throw();
+        GlobalData.goldUI.SetCoin(GlobalData.bullet.transform.position, 2);
+        FyberPlugin.Ad.closeMessage = "CLOSE_ABORTED";                            // the ad is closed before its end
+        try { Run("wait 30", "wait 3", "click EarnGoldPanelHandler.OnADClick", "wait 3"); }
+        finally { FyberPlugin.Ad.closeMessage = "CLOSE_FINISHED"; }
+        Assert.Equal(gold + GlobalData.goldUI.goldNum, GlobalData.totalGold);
         Run("click StageUIHandler.BackToMenu", "wait 4", "click MenuHandler.OnButtonClick 0", "wait 1");
         Assert.Equal("menu", EngineHost.currentScene);
         Assert.Equal(MenuStatus.SELECT, GlobalData.currentMenuStatus);
@@ -104,6 +112,7 @@ public class StageJobTests
         Assert.Contains("event stage_beg", tracked);
         Assert.Contains("timed end stage_end", tracked);
         Assert.Contains("event stage_reward", tracked);
+        Assert.Contains("live", Sway.serverURL);
     }
 
     [Fact]
@@ -125,6 +134,10 @@ public class StageJobTests
         Run("wait 0.1");
         Assert.True(porter.GetComponent<SupplyHandler>().isHit);
         Assert.NotNull(bullet.GetComponentInChildren<FireEffectHandler>());
+        Assert.Equal(0.2f, Time.timeScale);                                      // the hit's slow motion, for its 0.2 s
+        Run("wait 0.6");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1f / 3f, Time.maximumDeltaTime, 4);
     }
 
     [Fact]
@@ -205,8 +218,11 @@ public class StageJobTests
         float at = GlobalData.timer.totalDistance;
         Run("wait 2");
         Assert.Equal(at, GlobalData.timer.totalDistance);
-        Run("click PausePanelHandler.OnPause", "wait 1");
+        Run("click PausePanelHandler.OnPause", "wait 0.1");
+        Assert.InRange(Time.timeScale, 0.0001f, 0.9f);                           // time eases back in
+        Run("wait 0.9");
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1f / 3f, Time.maximumDeltaTime, 4);
         Assert.True(GlobalData.timer.totalDistance > at);
         Run("click PausePanelHandler.OnPause", "key Escape", "wait 4");       // paused: Escape is Home
         Assert.Equal("menu", EngineHost.currentScene);

@@ -55,6 +55,7 @@ public class MenuBGMHandler : MonoBehaviour
 
     public void PlayBGM()
     {
+        DOTween.Kill(menuBgm);
         menuBgm.time = 0f;
         menuBgm.Play();
         menuBgm.DOFade(maxVolum, 0.01f).SetEase(Ease.Linear);

@@ -205,9 +205,9 @@ public class UpgradeItemHandler : MonoBehaviour {
         else if (itemName == "potion porter– wind")
         {
             if (level >= 10)
-                GlobalData.achievement.ReportAchievement("YOUR_ACHIEVEMENT_ID_STONE_SPEED_LV10", 100);
+                GlobalData.achievement.ReportAchievement("YOUR_ACHIEVEMENT_ID_POTION_PORTER_WIND_LV10", 100);
             else if (level >= 5)
-                GlobalData.achievement.ReportAchievement("YOUR_ACHIEVEMENT_ID_STONE_SPEED_LV5", 100);
+                GlobalData.achievement.ReportAchievement("YOUR_ACHIEVEMENT_ID_POTION_PORTER_WIND_LV5", 100);
         }
         else if (itemName == "potion porter– Barrier")
         {
@@ -237,7 +237,7 @@ public class UpgradeItemHandler : MonoBehaviour {
 
     public bool CheckBuyableItem()
     {
-        if (currentPrice >= GlobalData.totalGold)
+        if (currentPrice > GlobalData.totalGold)
         {
             notByableIcon.gameObject.SetActive(true);
             return false;

@@ -33,7 +33,7 @@ public class CreateScrollObjectInRectTransformHandler : MonoBehaviour {
 		RectTransform rect = newCreateObject.transform as RectTransform;
 		ScrollRectObjectHandler scrollObject = newCreateObject.GetComponent<ScrollRectObjectHandler> ();
 		scrollObject.stageNum = stageNum;
-		rect.anchoredPosition3D = new Vector3 (rect.anchoredPosition.x - xGap, rect.anchoredPosition.y, 0);
+		rect.anchoredPosition3D = new Vector3 (rect.anchoredPosition.x, rect.anchoredPosition.y, 0);
 		rect.SetParent (this.transform as RectTransform);
 		rect.anchoredPosition3D = new Vector3 (rect.anchoredPosition.x - xGap, rect.anchoredPosition.y, 0);
 		rect.localScale = new Vector3 (Random.Range (0.8f, 1.2f), Random.Range (0.8f, 1.2f), 1);

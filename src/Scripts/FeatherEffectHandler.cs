@@ -161,7 +161,6 @@ public class FeatherEffectHandler : BulletEffectHandler {
 
 	IEnumerator EndEffect(float time){
 		float tweenTime = 1.0f;
-		float start = Time.fixedTime;
 
 		while (GlobalData.tutorials.isTutorial) {
 				yield return null;
@@ -169,6 +168,7 @@ public class FeatherEffectHandler : BulletEffectHandler {
 		while (GlobalData.isPause){
 			yield return null;
 		}
+		float start = Time.fixedTime;
 		while(Time.fixedTime <= start + time){
 			yield return null;
 		}

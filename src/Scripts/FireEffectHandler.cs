@@ -56,7 +56,6 @@ public class FireEffectHandler : BulletEffectHandler {
 	}
 
 	IEnumerator EndEffect(float time){
-		float start = Time.fixedTime;
 		while(GlobalData.startItem0){
 			yield return null;
 		}
@@ -69,6 +68,7 @@ public class FireEffectHandler : BulletEffectHandler {
 			yield return null;
 		}
 
+		float start = Time.fixedTime;
 		while (Time.fixedTime < start + time){
 			yield return null;
 		}

@@ -45,7 +45,6 @@ public class RocketEffectHandler : BulletEffectHandler {
 
     IEnumerator EndEffect(float time)
     {
-        float start = Time.fixedTime;
 
         while (GlobalData.tutorials.isTutorial)
         {
@@ -55,6 +54,7 @@ public class RocketEffectHandler : BulletEffectHandler {
         {
             yield return null;
         }
+        float start = Time.fixedTime;
         while (Time.fixedTime < start + time)
         {
             yield return null;

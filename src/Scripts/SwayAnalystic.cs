@@ -22,7 +22,7 @@ public class SwayAnalystic : MonoBehaviour {
 
         isInit = true;
         Sway.onCreate();
-        Sway.setServerURL(testURL);
+        Sway.setServerURL(Debug.isDebugBuild ? testURL : releaseURL);
     }
 
 	void OnApplicationPause (bool pauseStatus) {

@@ -61,14 +61,17 @@ namespace FyberPlugin
             AdFormat = format;
         }
 
-        // Plays the video; it is watched to the end.
+        // How the viewer closes the next video: watched to the end, unless a test closes it early ("CLOSE_ABORTED").
+        public static string closeMessage = "CLOSE_FINISHED";
+
+        // Plays the video.
         public void Start()
         {
             FyberLogger.Log(AdFormat + " playing");
             UnityEngine.EngineHost.Post(() =>
             {
-                FyberLogger.Log(AdFormat + " watched to the end");
-                FyberCallback.RaiseAdFinished(new AdResult(AdStatus.OK, "CLOSE_FINISHED", AdFormat));
+                FyberLogger.Log(AdFormat + " closed: " + closeMessage);
+                FyberCallback.RaiseAdFinished(new AdResult(AdStatus.OK, closeMessage, AdFormat));
             });
         }
     }

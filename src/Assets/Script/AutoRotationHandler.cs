@@ -7,7 +7,7 @@ public class AutoRotationHandler : MonoBehaviour {
 
 	private void Update ()
 	{
-		randomOffset = Random.Range(-(randomOffset / 2), randomOffset / 2);
-		transform.localEulerAngles += new Vector3(0, 0, speed + randomOffset);
+		float offset = Random.Range(-(randomOffset / 2), randomOffset / 2);
+		transform.localEulerAngles += new Vector3(0, 0, speed + offset);
 	}
 }

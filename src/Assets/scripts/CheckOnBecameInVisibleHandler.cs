@@ -4,10 +4,10 @@ public class CheckOnBecameInVisibleHandler : MonoBehaviour {
 	public GameObject parent;
 
 	void OnBecameInvisible() {
-		gameObject.SetActive (false);
+		parent.SetActive (false);
 	}
 
 	void OnBecameVisible() {
-		gameObject.SetActive (true);
+		parent.SetActive (true);
 	}
 }

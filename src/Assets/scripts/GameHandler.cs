@@ -173,7 +173,7 @@ public class GameHandler : MonoBehaviour {
 		Time.fixedDeltaTime = 0.02F * slowOffset;
 		Time.maximumDeltaTime = slowOffset / 3.0F;
 		isSlowMotion = true;
-		transform.DOMoveZ (transform.position.z, 0.1f).OnComplete (TestEndSlow);
+		StartCoroutine (EndSlow (slowTime));
 	}
 
 	void TestEndSlow() {
@@ -181,7 +181,7 @@ public class GameHandler : MonoBehaviour {
 			
 		DOTween.To(()=> Time.timeScale, x=> Time.timeScale = x , 1f, tweenTime * Time.timeScale).SetUpdate(UpdateType.Fixed).SetEase(Ease.InQuart);
 		DOTween.To(()=> Time.fixedDeltaTime, x=> Time.fixedDeltaTime = x , 0.02f, tweenTime * Time.timeScale).SetUpdate(UpdateType.Fixed).SetEase(Ease.InQuart);
-		DOTween.To(()=> Time.maximumDeltaTime, x=> Time.maximumDeltaTime = x , 0f, tweenTime * Time.timeScale).SetUpdate(UpdateType.Fixed).SetEase(Ease.InQuart);
+		DOTween.To(()=> Time.maximumDeltaTime, x=> Time.maximumDeltaTime = x , 0.3333333f, tweenTime * Time.timeScale).SetUpdate(UpdateType.Fixed).SetEase(Ease.InQuart);
 		isSlowMotion = false;
 	}
 
@@ -203,7 +203,7 @@ public class GameHandler : MonoBehaviour {
 
 		DOTween.To(()=> Time.timeScale, x=> Time.timeScale = x , 1f, tweenTime * Time.timeScale).SetEase(Ease.InQuart);
 		DOTween.To(()=> Time.fixedDeltaTime, x=> Time.fixedDeltaTime = x , 0.02f, tweenTime * Time.timeScale).SetEase(Ease.InQuart);
-		DOTween.To(()=> Time.maximumDeltaTime, x=> Time.maximumDeltaTime = x , 0f, tweenTime * Time.timeScale).SetEase(Ease.InQuart);
+		DOTween.To(()=> Time.maximumDeltaTime, x=> Time.maximumDeltaTime = x , 0.3333333f, tweenTime * Time.timeScale).SetEase(Ease.InQuart);
 		isSlowMotion = false;
 	}
 

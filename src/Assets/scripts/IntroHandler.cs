@@ -81,8 +81,8 @@ public class IntroHandler : MonoBehaviour
 		DOTween.To(() => (mShadow.effectDistance), (x) => (mShadow.effectDistance = x), new Vector2(), duringTime).SetEase(Ease.OutBounce).SetDelay(duringTime);
 		DOTween.To(() => (oShadow.effectDistance), (x) => (oShadow.effectDistance = x), new Vector2(), duringTime).SetEase(Ease.OutBounce).SetDelay(duringTime);
 		DOTween.To(() => (dShadow.effectDistance), (x) => (dShadow.effectDistance = x), new Vector2(), duringTime).SetEase(Ease.OutBounce).SetDelay(duringTime);
-		m.rectTransform.DOLocalRotate(new Vector3(0, 0, m.rectTransform.localRotation.z + UnityEngine.Random.Range(-20f, 20f)), duringTime * 2).SetEase(Ease.OutSine);
-		d.rectTransform.DOLocalRotate(new Vector3(0, 0, d.rectTransform.localRotation.z + UnityEngine.Random.Range(-20f, 20f)), duringTime * 2).SetEase(Ease.OutSine).OnComplete(StartMotion1);
+		m.rectTransform.DOLocalRotate(new Vector3(0, 0, m.rectTransform.localEulerAngles.z + UnityEngine.Random.Range(-20f, 20f)), duringTime * 2).SetEase(Ease.OutSine);
+		d.rectTransform.DOLocalRotate(new Vector3(0, 0, d.rectTransform.localEulerAngles.z + UnityEngine.Random.Range(-20f, 20f)), duringTime * 2).SetEase(Ease.OutSine).OnComplete(StartMotion1);
 	}
 
 	void StartMotion0Sound()
@@ -118,8 +118,8 @@ public class IntroHandler : MonoBehaviour
 		DOTween.To(() => (mShadow.effectDistance), (x) => (mShadow.effectDistance = x), new Vector2(), duringTime).SetEase(Ease.OutBounce).SetDelay(duringTime + delayTime);
 		DOTween.To(() => (oShadow.effectDistance), (x) => (oShadow.effectDistance = x), new Vector2(), duringTime).SetEase(Ease.OutBounce).SetDelay(duringTime + delayTime);
 		DOTween.To(() => (dShadow.effectDistance), (x) => (dShadow.effectDistance = x), new Vector2(), duringTime).SetEase(Ease.OutBounce).SetDelay(duringTime + delayTime);
-		m.rectTransform.DOLocalRotate(new Vector3(0, 0, m.rectTransform.localRotation.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime);
-		d.rectTransform.DOLocalRotate(new Vector3(0, 0, d.rectTransform.localRotation.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime).OnComplete(StartMotion2);
+		m.rectTransform.DOLocalRotate(new Vector3(0, 0, m.rectTransform.localEulerAngles.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime);
+		d.rectTransform.DOLocalRotate(new Vector3(0, 0, d.rectTransform.localEulerAngles.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime).OnComplete(StartMotion2);
 		GlobalData.menu.tutorialsHandler.CheckPlayedTutorial();
 	}
 
@@ -156,8 +156,8 @@ public class IntroHandler : MonoBehaviour
 		DOTween.To(() => (mShadow.effectDistance), (x) => (mShadow.effectDistance = x), new Vector2(), duringTime).SetEase(Ease.OutBounce).SetDelay(duringTime + delayTime);
 		DOTween.To(() => (oShadow.effectDistance), (x) => (oShadow.effectDistance = x), new Vector2(), duringTime).SetEase(Ease.OutBounce).SetDelay(duringTime + delayTime);
 		DOTween.To(() => (dShadow.effectDistance), (x) => (dShadow.effectDistance = x), new Vector2(), duringTime).SetEase(Ease.OutBounce).SetDelay(duringTime + delayTime);
-		m.rectTransform.DOLocalRotate(new Vector3(0, 0, m.rectTransform.localRotation.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime);
-		d.rectTransform.DOLocalRotate(new Vector3(0, 0, d.rectTransform.localRotation.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime).OnComplete(StartMotion3);
+		m.rectTransform.DOLocalRotate(new Vector3(0, 0, m.rectTransform.localEulerAngles.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime);
+		d.rectTransform.DOLocalRotate(new Vector3(0, 0, d.rectTransform.localEulerAngles.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime).OnComplete(StartMotion3);
 	}
 
 	void StartMotion2Sound()
@@ -180,7 +180,7 @@ public class IntroHandler : MonoBehaviour
 		emboss.DOFade(0, duringTime / 2).SetDelay(duringTime / 2 + delayTime);
 		emboss.rectTransform.DOScale(0.8f, duringTime / 2).SetDelay(duringTime / 2 + delayTime);
 		m.rectTransform.DOScale(m.rectTransform.localScale.x + 6, duringTime).SetEase(Ease.OutSine).SetDelay(delayTime).OnComplete(DisableLogo);
-		o.rectTransform.DOScale(m.rectTransform.localScale.x + 20, duringTime).SetEase(Ease.OutSine).SetDelay(delayTime);
+		o.rectTransform.DOScale(o.rectTransform.localScale.x + 20, duringTime).SetEase(Ease.OutSine).SetDelay(delayTime);
 		d.rectTransform.DOScale(d.rectTransform.localScale.x + 6, duringTime).SetEase(Ease.OutSine).SetDelay(delayTime);
 		DOTween.To(() => (mShadow.effectDistance), (x) => (mShadow.effectDistance = x), new Vector2(10, -100), duringTime).SetEase(Ease.OutSine).SetDelay(delayTime);
 		DOTween.To(() => (oShadow.effectDistance), (x) => (oShadow.effectDistance = x), new Vector2(3, -100), duringTime).SetEase(Ease.OutSine).SetDelay(delayTime);
@@ -194,8 +194,8 @@ public class IntroHandler : MonoBehaviour
 		o.rectTransform.DOLocalMoveY(0, duringTime).SetEase(Ease.OutSine).SetDelay(delayTime + duringTime);
 		circle1.rectTransform.DOScale(1, duringTime).SetEase(Ease.OutBack).SetDelay(delayTime + 0.1f);
 		circle0.rectTransform.DOScale(1, duringTime).SetEase(Ease.OutBack).SetDelay(delayTime + 0.2f).OnStart(OnVisibleTexts).OnComplete(StartMotion4);
-		m.rectTransform.DOLocalRotate(new Vector3(0, 0, m.rectTransform.localRotation.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime);
-		d.rectTransform.DOLocalRotate(new Vector3(0, 0, d.rectTransform.localRotation.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime);
+		m.rectTransform.DOLocalRotate(new Vector3(0, 0, m.rectTransform.localEulerAngles.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime);
+		d.rectTransform.DOLocalRotate(new Vector3(0, 0, d.rectTransform.localEulerAngles.z + UnityEngine.Random.Range(-40f, 40f)), duringTime * 2).SetEase(Ease.OutSine).SetDelay(delayTime);
 	}
 
 	void OnVisibleTexts()

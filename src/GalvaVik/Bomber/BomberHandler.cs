@@ -24,7 +24,7 @@ public class BomberHandler : CharactorHandler
         if (!isWithFire)
         {
             GameObject smokes = Instantiate(smoke, new Vector3(0, 0f, 2), this.transform.rotation) as GameObject;
-            smokes.transform.SetParent(GlobalData.bullet.transform);
+            smokes.transform.SetParent(GlobalData.bullet.transform, false);
         }
 
 		GameObject particles = Instantiate(particle, new Vector3(this.transform.position.x ,this.transform.position.y, 0) , this.transform.rotation) as GameObject;

@@ -352,6 +352,7 @@ public class MenuHandler : MonoBehaviour
         startDragPointX = Input.mousePosition.x;
 
         prevDragPointX = startDragPointX;
+        System.Array.Clear(dragSpeeds, 0, dragSpeeds.Length);
     }
 
     public void OnDragEnd()
@@ -388,7 +389,7 @@ public class MenuHandler : MonoBehaviour
         }
         else if (motionSpeed > 1.5f)
         {
-            motionSpeed = 1;
+            motionSpeed = 1.5f;
         }
         stageContainer.transform.DOLocalMoveX(targetPosX, motionSpeed).OnUpdate(OnDrageUpdate).SetId("dragMenuEnd").SetEase(Ease.OutSine).OnComplete(OnDragMotionEnd);
 

@@ -60,6 +60,11 @@ public class SpeedEffectHandler : BulletEffectHandler
 
     void FixedUpdate()
     {
+        if (followLines == null)
+        {
+            return;
+        }
+
         followLines[0] = GlobalData.bullet.body.transform.position;
 
         for (int i = 0; i < 10; i++)
@@ -108,7 +113,6 @@ public class SpeedEffectHandler : BulletEffectHandler
 
     IEnumerator EndEffect(float time)
     {
-        float start = Time.fixedTime;
         while (GlobalData.startItem2 == true)
         {
             yield return null;
@@ -124,6 +128,7 @@ public class SpeedEffectHandler : BulletEffectHandler
             yield return null;
         }
 
+        float start = Time.fixedTime;
         while (Time.fixedTime < start + time)
         {
             yield return null;

@@ -122,6 +122,7 @@ public class MenuTutorial10 : TutorialHandler {
 	}
 
 	private void Step2 () {
+		DOTween.Kill(touchRing);
 		touchCircle.DOScale(0f, 0.5f).SetEase(Ease.InQuart).SetUpdate(true);
 		touchRing.DOScale(0f, 0.5f).SetEase(Ease.InQuart).SetUpdate(true);
 		nextIcon.DOFade(0f, 0.5f).SetEase(Ease.OutQuart).SetUpdate(true);

@@ -195,6 +195,8 @@ public class EarnGoldPanelHandler : MonoBehaviour
             adRect.DOLocalMoveY(-600f, 0.3f).SetEase( Ease.InQuart ).OnComplete( OnCompleteShowADMotion );
         }else
         {
+            GlobalDataHandler.SubtractTotalGold( -GlobalData.goldUI.goldNum );
+            SwayAnalystic.StageReward(false, GlobalData.goldUI.goldNum);
             adRect.DOLocalMoveY(-600f, 0.3f).SetEase( Ease.InQuart );
         }
 

@@ -79,6 +79,13 @@ public class ScoreContentsHandler : MonoBehaviour
                 ScoresArray[i].scoreTxt.text = FormatedTimeToString(targetData.Scores[i].value / 1000.0f);
                 ids[i] = targetData.Scores[i].userID;
             }
+            else
+            {
+                ScoresArray[i].userScoreID = null;
+                ScoresArray[i].scoreTxt.text = string.Empty;
+                ScoresArray[i].userName.text = string.Empty;
+                ScoresArray[i].userPicture.texture = null;
+            }
         }
         LoadPicture(ids);
     }

@@ -50,7 +50,7 @@ public class Stage3Handler : StageHandler {
 
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space) && !GlobalData.isChangeStage)
         {
             NextStage();
         }

@@ -45,6 +45,7 @@ public class StarPanelHandelr : MonoBehaviour {
 	}
 	public void ShowPopup () {
 		float tweenTime = 0.5f;
+		isClicked = false;
 		gameObject.SetActive (true);
 		bg.DOFade (0.6f, tweenTime).SetEase (Ease.OutQuart).SetUpdate (UpdateType.Fixed, true);
 		popup.rectTransform.DOLocalMoveY (0, tweenTime).SetEase (Ease.OutQuart).SetUpdate (UpdateType.Fixed, true);

@@ -52,7 +52,7 @@ public class Stage1Handler : StageHandler
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space) && !GlobalData.isChangeStage)
         {
             NextStage();
         }

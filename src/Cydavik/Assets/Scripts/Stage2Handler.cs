@@ -49,7 +49,7 @@ public class Stage2Handler : StageHandler
 
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (Input.GetKeyDown(KeyCode.Space) && !GlobalData.isChangeStage)
         {
             NextStage();
         }

@@ -52,7 +52,7 @@ public class Stage0Handler : StageHandler {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetKeyDown(KeyCode.Space)) {
+		if(Input.GetKeyDown(KeyCode.Space) && !GlobalData.isChangeStage) {
 			NextStage();
 		}
 

@@ -162,6 +162,8 @@ public class GlobalDataHandler : MonoBehaviour
 	{
 		globalDataData.ResetAll();
 		StageDataHandler.ResetData();
+		isInit = false;
+		Init();
 	}
 
 	public static void ResetTutorial()

@@ -70,7 +70,7 @@ public class InfoPanelHandler : MonoBehaviour
 
         if ( isBreakRecord == true )
         {
-            infos[0].resultTxt.DOText(result, tweenTime, false, ScrambleMode.Numerals)
+            infos[index].resultTxt.DOText(result, tweenTime, false, ScrambleMode.Numerals)
                 .SetEase(Ease.Linear)
                 .SetDelay( delayTime )
                 .OnComplete( () => OnCompleteResultRecord(infos[index], index) )
@@ -78,7 +78,7 @@ public class InfoPanelHandler : MonoBehaviour
         }
         else
         {
-            infos[0].resultTxt.DOText(result, tweenTime, false, ScrambleMode.Numerals)
+            infos[index].resultTxt.DOText(result, tweenTime, false, ScrambleMode.Numerals)
                 .SetEase(Ease.Linear)
                 .SetDelay( delayTime )
                 .OnComplete( () => OnCompleteCoundScore(index) )

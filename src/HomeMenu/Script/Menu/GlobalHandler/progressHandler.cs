@@ -30,7 +30,7 @@ public class progressHandler : MonoBehaviour {
     public void SetProgress(float value)
     {
         progress = value;
-        if (progress == 0 || progress == 100) {
+        if (progress == 0 || progress == 1) {
             dotsLine.gameObject.SetActive(false);
         }
         else

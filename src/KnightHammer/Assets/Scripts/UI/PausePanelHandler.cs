@@ -39,9 +39,9 @@ public class PausePanelHandler : MonoBehaviour {
             homeBtn.SetActive(false);
             settingBtn.SetActive(false);
 
-            DOTween.To(()=> Time.timeScale, x => Time.timeScale = x, 1, animationTime * Time.timeScale).SetEase(Ease.InQuart).SetUpdate(true);
-            DOTween.To(() => Time.fixedDeltaTime, x => Time.fixedDeltaTime = x, 0.02f, animationTime * Time.timeScale).SetEase(Ease.InQuart).SetUpdate(true);
-            DOTween.To(() => Time.maximumDeltaTime, x => Time.maximumDeltaTime = x, 0, animationTime * Time.timeScale).SetEase(Ease.InQuart).SetUpdate(true);
+            DOTween.To(()=> Time.timeScale, x => Time.timeScale = x, 1, animationTime).SetEase(Ease.InQuart).SetUpdate(true);
+            DOTween.To(() => Time.fixedDeltaTime, x => Time.fixedDeltaTime = x, 0.02f, animationTime).SetEase(Ease.InQuart).SetUpdate(true);
+            DOTween.To(() => Time.maximumDeltaTime, x => Time.maximumDeltaTime = x, 0.3333333f, animationTime).SetEase(Ease.InQuart).SetUpdate(true);
 
             bg.DOFade(0, 0.3f).SetUpdate(true).SetEase(Ease.InQuart).OnComplete(OnCompleteBgFade);
         }

@@ -84,7 +84,7 @@ public class TimePanelHandler : MonoBehaviour {
 
     private string FormatedTime(float value)
     {
-        int intTime = Mathf.CeilToInt(value);
+        int intTime = Mathf.FloorToInt(value);
         int minute = intTime / 60;
         int second = intTime % 60;
 

@@ -13,6 +13,11 @@ public class WarnningUI : MonoBehaviour {
     private float speedOffset;
     private Vector2 savedOffset;
 
+    void Awake()
+    {
+        savedOffset = dotLine.material.GetTextureOffset("_MainTex");
+    }
+
     
     void Update()
     {

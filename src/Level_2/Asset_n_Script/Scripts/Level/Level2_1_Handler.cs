@@ -23,13 +23,14 @@ public class LevelMenuHandler2_1 : LevelMenuHandler
     {
         float amplidude = 1f;
         DOTween.Kill("level2_sun");
+        DOTween.Kill("level2_1Motion");
         for (int i = 0; i < sprites.Length; i++)
         {
             if (sprites[i].name == "wall")
             {
                 continue;
             }
-            sprites[i].transform.DOLocalMoveY(oriYs[i] + Random.Range(-amplidude, amplidude), Random.Range(1, 3)).SetEase(Ease.OutBack);
+            sprites[i].transform.DOLocalMoveY(oriYs[i] + Random.Range(-amplidude, amplidude), Random.Range(1, 3)).SetEase(Ease.OutBack).SetId("level2_1Motion");
         }
         sun.DOColor(sunColor, 0.5f).SetId("level2_sun");
     }
