@@ -27,10 +27,10 @@ public class EarnCoinParticleHandler : MonoBehaviour {
 		float time = Random.Range (0.2f, 0.5f);
 		float effectSize = 4f + (float)(coinNum / 20);
 
-		Vector2 vector2 = Random.insideUnitCircle * effectSize;
+		Vector2 offset = Random.insideUnitCircle * effectSize;
 
-		coin.transform.DOMoveX (coin.transform.position.x + vector2.x, time).SetEase (Ease.OutQuart);
-		coin.transform.DOMoveY (coin.transform.position.y + vector2.y, time).SetEase (Ease.OutQuart).OnComplete(
+		coin.transform.DOMoveX (coin.transform.position.x + offset.x, time).SetEase (Ease.OutQuart);
+		coin.transform.DOMoveY (coin.transform.position.y + offset.y, time).SetEase (Ease.OutQuart).OnComplete(
 			()=>{
 				FollowBullet(coin);
 			});
