@@ -34,7 +34,7 @@ public class MagicBottleCircleHandler : MonoBehaviour {
 		float disTime = 0.2f;
 
 		isSpred = false;
-		trail.DOTime (0f, 0.2f).SetEase (Ease.OutQuart);
+		trail.DOTime (0f, disTime).SetEase (Ease.OutQuart);
 		transform.DOScale (0f, disTime).SetUpdate (UpdateType.Fixed);
 		Destroy(gameObject, disTime);
 	}
