@@ -86,11 +86,11 @@ public class SwayAnalystic : MonoBehaviour {
 
     public static void ChangeGold(int addGoldNum)
     {
-        Dictionary<string, string> upgradeParameters = new Dictionary<string, string>();
-        upgradeParameters.Add("ch_rs1", addGoldNum.ToString());
-        DefaultEvent(upgradeParameters);
+        Dictionary<string, string> changeGoldParameters = new Dictionary<string, string>();
+        changeGoldParameters.Add("ch_rs1", addGoldNum.ToString());
+        DefaultEvent(changeGoldParameters);
 
-        Sway.trackEvent("ResourceChangedAttrs", upgradeParameters);
+        Sway.trackEvent("ResourceChangedAttrs", changeGoldParameters);
     }
 
     public static void StartTutorial(int index)
