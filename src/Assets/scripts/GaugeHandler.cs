@@ -16,22 +16,22 @@ public class GaugeHandler : MonoBehaviour {
 	}
 
 	public float getGauge() {
-		float getGauge = 1.3F - Vector2.Distance(_arrow.position, _guide.position);
+		float gauge = 1.3F - Vector2.Distance(_arrow.position, _guide.position);
 
-		if (getGauge > 1) {
-			getGauge = 1;
-		} else if (getGauge < 0) {
-			getGauge = 0.1f;
+		if (gauge > 1) {
+			gauge = 1;
+		} else if (gauge < 0) {
+			gauge = 0.1f;
 		}
 
 		if (!GlobalDataHandler.GetPlayedTutorial (4)) {
-			getGauge = 1f;
+			gauge = 1f;
 			GlobalData.tutorials.ActiveTutorial (4, Vector2.zero);
 		}
 
-		getGauge = getGauge * guagePower + 2f*UpgradeDataHandler.throwingPower;
+		gauge = gauge * guagePower + 2f*UpgradeDataHandler.throwingPower;
 
-		return getGauge;
+		return gauge;
 	}
 
 	public void activeGauge() {
