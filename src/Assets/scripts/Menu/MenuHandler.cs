@@ -269,7 +269,7 @@ public class MenuHandler : MonoBehaviour
         GlobalData.currentMenuStatus = MenuStatus.DEFAULT;
         currentSelectLevelNum = 0;
         stageContainer.SetScaleX(scaleX, currentSelectStageNum);
-        stageContainer.transform.localPosition = new Vector3(stageIndexX - 120 * currentSelectStageNum, stageContainer.transform.localPosition.y, stageContainer.transform.localPosition.z);
+        stageContainer.transform.localPosition = new Vector3(stageIndexX - stageIndexWidth * currentSelectStageNum, stageContainer.transform.localPosition.y, stageContainer.transform.localPosition.z);
         isActive = false;
 
         stageContainer.TweenBG(currentSelectStageNum,currentSelectStageNum);
