@@ -10,8 +10,8 @@ public class progressHandler : MonoBehaviour {
     public float movingUVX;
 
     bool isActiveLineMotion = false;
-    float lineUvX = 0;
-    float lineScrollSpeed;
+    float lineScrollSpeed = 0;
+    float lineUvX;
 
     // Use this for initialization
     void Awake () {
@@ -21,9 +21,9 @@ public class progressHandler : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         if (isActiveLineMotion) {
-            lineScrollSpeed += lineUvX;
-            lineScrollSpeed = Mathf.Repeat(lineScrollSpeed, 1f);
-            line.uvRect = new Rect(lineScrollSpeed, line.uvRect.y, line.uvRect.width, line.uvRect.height);
+            lineUvX += lineScrollSpeed;
+            lineUvX = Mathf.Repeat(lineUvX, 1f);
+            line.uvRect = new Rect(lineUvX, line.uvRect.y, line.uvRect.width, line.uvRect.height);
         }
 	}
 
@@ -42,13 +42,13 @@ public class progressHandler : MonoBehaviour {
 
     public void ActiveLineMotion ()
     {
-        DOTween.To(() => lineUvX, x => lineUvX = x, movingUVX, 1f).SetEase(Ease.InCubic);
+        DOTween.To(() => lineScrollSpeed, x => lineScrollSpeed = x, movingUVX, 1f).SetEase(Ease.InCubic);
         isActiveLineMotion = true;
     }
 
     public void DeactiveLineMotion ()
     {
-        DOTween.To(() => lineUvX, x => lineUvX = x, 0f, 1f).SetEase(Ease.InExpo).OnComplete(OnCompleteDeactiveActiveMoion);
+        DOTween.To(() => lineScrollSpeed, x => lineScrollSpeed = x, 0f, 1f).SetEase(Ease.InExpo).OnComplete(OnCompleteDeactiveActiveMoion);
     }
 
     void OnCompleteDeactiveActiveMoion ()
