@@ -6,7 +6,7 @@ public class ProgressArrowHandler : MonoBehaviour
 {
     public RawImage dotsLine;
     public float movingUVX;
-    private float lineScrollSpeed;
+    private float lineUvX;
 
     private bool isActive;
 
@@ -21,11 +21,11 @@ public class ProgressArrowHandler : MonoBehaviour
     {
         if (isActive == true)
         {
-            lineScrollSpeed += movingUVX;
+            lineUvX += movingUVX;
 
-            lineScrollSpeed = Mathf.Repeat(lineScrollSpeed, 1);
+            lineUvX = Mathf.Repeat(lineUvX, 1);
 
-            dotsLine.uvRect = new Rect(lineScrollSpeed, dotsLine.uvRect.y, dotsLine.uvRect.width, dotsLine.uvRect.height);
+            dotsLine.uvRect = new Rect(lineUvX, dotsLine.uvRect.y, dotsLine.uvRect.width, dotsLine.uvRect.height);
         }
     }
 
