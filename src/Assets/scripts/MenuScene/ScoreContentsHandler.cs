@@ -39,8 +39,8 @@ public class ScoreContentsHandler : MonoBehaviour
     public void ResetScores()
     {
         myScore.userName.text = Social.localUser.userName;
-        myScore.userPicture.texture = (Texture)Social.localUser.image;
-        myScore.userPicture.texture = (Texture)Social.localUser.image;
+        myScore.userPicture.texture = Social.localUser.image;
+        myScore.userPicture.texture = Social.localUser.image;
         myScore.scoreTxt.text = FormatedTimeToString(StageDataHandler.stageData.bestRecord);
     }
 
@@ -124,7 +124,7 @@ public class ScoreContentsHandler : MonoBehaviour
             {
                 if (profiles[i].id == ScoresArray[j].userScoreID)
                 {
-                    ScoresArray[j].userPicture.texture = (Texture)profiles[i].image;
+                    ScoresArray[j].userPicture.texture = profiles[i].image;
                     ScoresArray[j].userName.text = profiles[i].userName;
                 }
             }
