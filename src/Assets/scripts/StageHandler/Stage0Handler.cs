@@ -80,9 +80,9 @@ public class Stage0Handler : StageHandler {
 		if(GlobalData.currentLevel == 15) //last stage
 			return;
 	
-		int currentStageHundred = (GlobalData.currentLevel+1)/4;
+		int nextStageNum = (GlobalData.currentLevel+1)/4;
 		
-		float dist = stageEndWalls[GlobalData.currentLevel].transform.position.x/(GlobalData.scrollSpeed*0.3f/10)/60/30;
+		float moveTime = stageEndWalls[GlobalData.currentLevel].transform.position.x/(GlobalData.scrollSpeed*0.3f/10)/60/30;
 		
 		Debug.Log("current speed : "+GlobalData.scrollSpeed);
 					
@@ -97,32 +97,32 @@ public class Stage0Handler : StageHandler {
 		if(GlobalData.scrollSpeed > GlobalData.throughWallSpeedLimit) {
 			Debug.Log("currentLevel : "+GlobalData.currentLevel);
 			if(GlobalData.currentLevel != 15) {
-				stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(0f, (dist/1.2f)).SetEase(Ease.Linear).OnComplete(OnChangeStage);
+				stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(0f, (moveTime/1.2f)).SetEase(Ease.Linear).OnComplete(OnChangeStage);
 
-				stageEndWalls[GlobalData.currentLevel].transform.DOMoveY(stageEndWalls[GlobalData.currentLevel].transform.position.y, (dist/1.8f)).OnComplete(OnCrashWall);
-				stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(-111f, dist).SetDelay((dist/2f)).SetEase(Ease.Linear).OnComplete(OnCompleteEndWallTween);
+				stageEndWalls[GlobalData.currentLevel].transform.DOMoveY(stageEndWalls[GlobalData.currentLevel].transform.position.y, (moveTime/1.8f)).OnComplete(OnCrashWall);
+				stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(-111f, moveTime).SetDelay((moveTime/2f)).SetEase(Ease.Linear).OnComplete(OnCompleteEndWallTween);
 
 				cameraHandler.changeLevel(GlobalData.currentLevel+1);
 				PlayBGM(GlobalData.currentLevel+1);
 			}
-			if(GlobalData.menu.stageTitlePanel.currentSelectStage !=  currentStageHundred)
+			if(GlobalData.menu.stageTitlePanel.currentSelectStage !=  nextStageNum)
 			{
-				Debug.Log("현재 플레이중인 스테이지는 : "+currentStageHundred+" , "+GlobalData.timer.totalDistance);
-				GlobalDataHandler.SetProgressStage(currentStageHundred);
+				Debug.Log("현재 플레이중인 스테이지는 : "+nextStageNum+" , "+GlobalData.timer.totalDistance);
+				GlobalDataHandler.SetProgressStage(nextStageNum);
 				GlobalData.menu.stageTitlePanel.SetProgressStage();
 				
 				GlobalData.menu.stageTitlePanel.DeselectMotion(GlobalData.menu.stageTitlePanel.currentSelectStage);
-				GlobalData.menu.stageTitlePanel.ChangeStage(currentStageHundred);
+				GlobalData.menu.stageTitlePanel.ChangeStage(nextStageNum);
 
-				GlobalData.menu.currentSelectStageNum = currentStageHundred;
-				GlobalData.menu.stageTitlePanel.currentSelectStage = currentStageHundred;
-				GlobalData.currentStage = currentStageHundred;				
+				GlobalData.menu.currentSelectStageNum = nextStageNum;
+				GlobalData.menu.stageTitlePanel.currentSelectStage = nextStageNum;
+				GlobalData.currentStage = nextStageNum;				
 			}
 		}
 		else
 		{
-			GlobalData.bullet.transform.DOMoveX(4f, (dist/2f)).SetEase(Ease.InQuad);
-			stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(16.67f, dist/2f).SetEase(Ease.Linear).OnComplete(failToThroughWall);
+			GlobalData.bullet.transform.DOMoveX(4f, (moveTime/2f)).SetEase(Ease.InQuad);
+			stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(16.67f, moveTime/2f).SetEase(Ease.Linear).OnComplete(failToThroughWall);
 			
 		}
 	}
