@@ -64,7 +64,7 @@ public class Stage2Handler : StageHandler
 
         int nextStageNum = (GlobalData.currentLevel + 1) / 4 + 2;       // 스테이지 값
 
-        float wallMoveSpeed = stageEndWalls[GlobalData.currentLevel].transform.position.x / (GlobalData.scrollSpeed * 0.3f / 10f) / 60f / 30f;
+        float moveTime = stageEndWalls[GlobalData.currentLevel].transform.position.x / (GlobalData.scrollSpeed * 0.3f / 10f) / 60f / 30f;
 
         Debug.Log("current speed : " + GlobalData.scrollSpeed);
 
@@ -77,11 +77,11 @@ public class Stage2Handler : StageHandler
         {
             if (GlobalData.currentLevel != 7)
             {
-                stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(0, wallMoveSpeed / 1.2f).SetEase(Ease.Linear)
+                stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(0, moveTime / 1.2f).SetEase(Ease.Linear)
                     .OnComplete(OnChangeStage);
-                stageEndWalls[GlobalData.currentLevel].transform.DOMoveY(stageEndWalls[GlobalData.currentLevel].transform.position.y, wallMoveSpeed / 1.8f)
+                stageEndWalls[GlobalData.currentLevel].transform.DOMoveY(stageEndWalls[GlobalData.currentLevel].transform.position.y, moveTime / 1.8f)
                     .OnComplete(OnCrashWall);
-                stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(-111, wallMoveSpeed).SetEase(Ease.Linear).SetDelay(wallMoveSpeed / 2)
+                stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(-111, moveTime).SetEase(Ease.Linear).SetDelay(moveTime / 2)
                     .OnComplete(OnCompleteEndWallTween);
 
                 cameraHandler.changeLevel(GlobalData.currentLevel + 1);
@@ -105,8 +105,8 @@ public class Stage2Handler : StageHandler
         }
         else
         {
-            GlobalData.bullet.transform.DOMoveX(4, wallMoveSpeed / 2).SetEase(Ease.InQuad);
-            stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(16.67f, wallMoveSpeed / 2).SetEase(Ease.Linear)
+            GlobalData.bullet.transform.DOMoveX(4, moveTime / 2).SetEase(Ease.InQuad);
+            stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(16.67f, moveTime / 2).SetEase(Ease.Linear)
                 .OnComplete(failToThroughWall);
         }
 
