@@ -158,18 +158,18 @@ public class Stage3Handler : StageHandler {
 
     void CreateCrack()
     {
-        GameObject newAction;
-        newAction = Instantiate(wallCrash.wallCrack, GlobalData.bullet.transform.position, new Quaternion()) as GameObject;
-        newAction.transform.SetParent(stageEndWalls[GlobalData.currentLevel].transform);
-        newAction.transform.localPosition = new Vector3(-18.67f, newAction.transform.localPosition.y, -0.5f);
+        GameObject newCrack;
+        newCrack = Instantiate(wallCrash.wallCrack, GlobalData.bullet.transform.position, new Quaternion()) as GameObject;
+        newCrack.transform.SetParent(stageEndWalls[GlobalData.currentLevel].transform);
+        newCrack.transform.localPosition = new Vector3(-18.67f, newCrack.transform.localPosition.y, -0.5f);
     }
 
     void CreateCrackHole()
     {
-        GameObject newAction;
-        newAction = Instantiate(wallCrash.wallCrackHole, GlobalData.bullet.transform.position, new Quaternion()) as GameObject;
-        newAction.transform.SetParent(stageEndWalls[GlobalData.currentLevel].transform);
-        newAction.transform.localPosition = new Vector3(-18.67f, newAction.transform.localPosition.y, -0.5f);
+        GameObject newCrackHole;
+        newCrackHole = Instantiate(wallCrash.wallCrackHole, GlobalData.bullet.transform.position, new Quaternion()) as GameObject;
+        newCrackHole.transform.SetParent(stageEndWalls[GlobalData.currentLevel].transform);
+        newCrackHole.transform.localPosition = new Vector3(-18.67f, newCrackHole.transform.localPosition.y, -0.5f);
     }
 
     void OnCrashWall()
