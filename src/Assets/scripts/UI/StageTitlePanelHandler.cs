@@ -15,7 +15,7 @@ public class StageTitlePanelHandler : MonoBehaviour {
 	private void SetPosition () {
 		for (int index = 0; index < titles.Length; index++) {
 			titles [index].rectTransform.anchoredPosition = new Vector2 (titles [index].rectTransform.anchoredPosition.x + 800 * index, titles [index].rectTransform.anchoredPosition.y);
-			titles [index].stageNum.text = "level " + (int)(index * 4 + 1);
+			titles [index].stageNum.text = "level " + (index * 4 + 1);
 		}
 	}
 	public void Intro() {
