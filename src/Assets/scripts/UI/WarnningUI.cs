@@ -23,8 +23,8 @@ public class WarnningUI : MonoBehaviour {
     {
         speedOffset += Time.timeScale / 10;
         float v = Mathf.Repeat(speedOffset, 1);
-        Vector2 speed = new Vector2(v, savedOffset.y);
-        dotLine.material.SetTextureOffset("_MainTex", speed);
+        Vector2 offset = new Vector2(v, savedOffset.y);
+        dotLine.material.SetTextureOffset("_MainTex", offset);
     }
     void OnDisable()
     {
