@@ -152,7 +152,7 @@ public class Stage0CameraHandler : StageCameraHandler
             DOTween.To(() => this.bloomFilter.threshold, delegate (float x)
             {
                 this.bloomFilter.threshold = x;
-            }, 0.483f, 0.2f).SetDelay(0.1f).OnComplete(new TweenCallback(this.lightning));
+            }, 0.483f, 0.2f).SetDelay(0.1f).OnComplete(this.lightning);
             return;
         }
         DOTween.To(() => this.bloomFilter.threshold, delegate (float x)

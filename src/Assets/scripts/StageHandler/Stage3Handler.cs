@@ -104,11 +104,11 @@ public class Stage3Handler : StageHandler {
             {
                 //벽 움직임
                 stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(0, moveTime / 1.2f).SetEase(Ease.Linear)
-                    .OnComplete(new TweenCallback(OnChangeStage));
+                    .OnComplete(OnChangeStage);
                 stageEndWalls[GlobalData.currentLevel].transform.DOMoveY(stageEndWalls[GlobalData.currentLevel].transform.position.y, moveTime / 1.8f)
-                    .OnComplete(new TweenCallback(OnCrashWall));//벽 좁아짐 
+                    .OnComplete(OnCrashWall);//벽 좁아짐 
                 stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(-111, moveTime).SetEase(Ease.Linear).SetDelay(moveTime / 2)
-                    .OnComplete(new TweenCallback(OnCompleteEndWallTween)); //왼쪽으로 밀림
+                    .OnComplete(OnCompleteEndWallTween); //왼쪽으로 밀림
 
                 // 카메라 움직임
                 cameraHandler.changeLevel(GlobalData.currentLevel + 1);
@@ -136,7 +136,7 @@ public class Stage3Handler : StageHandler {
             GlobalData.bullet.transform.DOMoveX(4f, moveTime / 2).SetEase(Ease.InQuad);
             //벽까지 이동
             stageEndWalls[GlobalData.currentLevel].transform.DOMoveX(16.67f, moveTime / 2).SetEase(Ease.Linear)
-                .OnComplete(new TweenCallback(failToThroughWall));
+                .OnComplete(failToThroughWall);
         }
     }
 
@@ -151,7 +151,7 @@ public class Stage3Handler : StageHandler {
         GlobalData.currentStageStatus = GameStatus.FLY_END;
         GlobalData.scrollSpeed = 0;
         GlobalData.bullet.transform.DOMoveX(0, 1).SetEase(Ease.OutExpo);
-        GlobalData.bullet.transform.DOMoveY(-1.76f, 1).SetEase(Ease.InCubic).OnComplete(new TweenCallback(GlobalData.bullet.ThrowEndAnimation));
+        GlobalData.bullet.transform.DOMoveY(-1.76f, 1).SetEase(Ease.InCubic).OnComplete(GlobalData.bullet.ThrowEndAnimation);
 
         CreateCrack();
     }

@@ -15,7 +15,7 @@ public class TreasureBoxHandler : MonoBehaviour {
     {
         transform.DOScaleX(2.0f, 1.0f).SetEase(Ease.OutElastic);
         transform.DOScaleY(2.0f, 0.7f).SetEase(Ease.OutElastic);
-        transform.DOLocalMoveY(transform.position.y + 10, 2).SetEase(Ease.Linear).OnComplete(new TweenCallback(RemoveBox));
+        transform.DOLocalMoveY(transform.position.y + 10, 2).SetEase(Ease.Linear).OnComplete(RemoveBox);
 
         boxTop.DOScaleY(0.2f, 1.0f).SetEase(Ease.OutBounce);
 
