@@ -24,8 +24,8 @@ public class MenuTutorial2 : TutorialHandler
 		touchPoint.localScale = new Vector3(0f, 0f);
 		dragCircleL.localScale = new Vector3(10f, 10f);
 		dragRectMask0.localScale = new Vector3(0f, 1f);
-		dragCircleR.gameObject.SetActive(value: false);
-		dragRectMask1.gameObject.SetActive(value: false);
+		dragCircleR.gameObject.SetActive(false);
+		dragRectMask1.gameObject.SetActive(false);
 		initBase();
 	}
 
@@ -104,8 +104,8 @@ public class MenuTutorial2 : TutorialHandler
 
 	private void Step0_1()
 	{
-		dragRectMask0.gameObject.SetActive(value: true);
-		dragCircleR.gameObject.SetActive(value: true);
+		dragRectMask0.gameObject.SetActive(true);
+		dragCircleR.gameObject.SetActive(true);
 		touchRing.DOScale(1f, 0.5f).SetEase(Ease.InOutQuart);
 		tutorialTexts[0].DOFade(1f, 0.5f);
 		dragRectMask0.DOScaleX(1f, 0.5f).SetEase(Ease.InOutQuart);
@@ -161,7 +161,7 @@ public class MenuTutorial2 : TutorialHandler
 
 	private void Step1_2()
 	{
-		dragRectMask1.gameObject.SetActive(value: true);
+		dragRectMask1.gameObject.SetActive(true);
 		dragRectMask1.localPosition = dragRectMask0.localPosition;
 		dragRectMask1.localScale = dragRectMask0.localScale;
 		dragRectMask1.DOLocalMoveY(-59f, 0.1f).SetEase(Ease.InSine);
